@@ -71,7 +71,7 @@ public class Game
     }
 
     /// <summary>One frame of the finger or the mouse: a touch on Android and iPhone, the mouse elsewhere.</summary>
-    static void Press(Vector3 at, TouchPhase phase, bool held)
+    public static void Press(Vector3 at, TouchPhase phase, bool held)
     {
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
             Input.SetTouches(new Touch { position = at, phase = phase });
@@ -81,7 +81,7 @@ public class Game
     }
 
     /// <summary>Where the object is on screen: a GUI texture by its rect, anything else as seen by the HUD camera.</summary>
-    static Vector3 ScreenPoint(GameObject target)
+    public static Vector3 ScreenPoint(GameObject target)
     {
         GUITexture gui = target.GetComponent<GUITexture>();
         Vector3 p = target.transform.position;
@@ -110,6 +110,8 @@ public class Game
             string[] shown = Enumerable.Range(0, player.transform.childCount).Select(i => player.transform.GetChild(i).gameObject).Where(c => c.activeSelf).Select(c => c.name).ToArray();
             Console.WriteLine("player: " + player.transform.position + " playing " + (player.GetComponent<Animation>().playing ?? "nothing") + ", showing " + string.Join(", ", shown));
         }
+        Transform camera = GameObject.FindWithTag("MainCamera").transform;
+        Console.WriteLine("camera: " + camera.position + " facing " + camera.eulerAngles.y.ToString("F0", CultureInfo.InvariantCulture));
         foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType<TextMesh>())
             Console.WriteLine(text.gameObject.name + ": " + text.text);
     }

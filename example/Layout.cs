@@ -98,7 +98,7 @@ static class Layout
     static void Town(GameObject main, bool challenge)
     {
         GameObject buttons = Make("Buttons");
-        GameObject stick = Make("Joystick", 0.15f, 0.25f, 0, buttons);
+        GameObject stick = Make("Joystick", 0.15f, 0.15f, 0, buttons);
         stick.AddComponent<GUITexture>().pixelInset = new Rect(-60, -60, 120, 120);
         stick.AddComponent<MultiresolutionObject>();
         GameObject pause = Button("Pause", 900, 590, buttons);
