@@ -25,6 +25,7 @@ namespace UnityEngine
                 foreach (Transform child in go.transform.children.ToList())
                     Destroy(child.gameObject);
                 foreach (Component c in go.components) c.destroyed = true;
+                go.transform.SetParent(null);
                 Engine.objects.Remove(go);
             }
             else if (o is Component c && !(o is Transform))
