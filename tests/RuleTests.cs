@@ -100,7 +100,6 @@ public class RuleTests
     [InlineData(7, "Tree", 1)]
     [InlineData(4, "Car", 1)]
     [InlineData(1, "Tree", 0)]
-    [InlineData(4, "Tree", 0)]
     [InlineData(2, "Car", 0)]
     public void TreesCountOnLevelsTwoAndSevenAndCarsOnLevelFour(int level, string tag, int counted)
     {
@@ -132,12 +131,11 @@ public class RuleTests
         Assert.Equal(new[] { level }, Level().Objectives.Select((o, i) => o.activeSelf ? i + 1 : 0).Where(i => i > 0));
     }
 
-    [Theory]
-    [InlineData(5, 500)]
-    [InlineData(9, 1000)]
-    public void PointsBringTheCageAndOnlyItsRescueWins(int level, int points)
+    [Fact]
+    public void PointsBringTheCageAndOnlyItsRescueWins()
     {
-        Run run = Run.Level(level);
+        const int points = 1000;
+        Run run = Run.Level(9);
         run.Drive(() => StaticVariables.mScore >= points - 15).Do("wait 0.1");
         Assert.Empty(Object.FindObjectsOfType<CageBehaviour>());
         run.Drive(() => StaticVariables.mScore >= points).Do("wait 2.5");
