@@ -48,13 +48,13 @@ public class Game
         return float.Parse(text, CultureInfo.InvariantCulture);
     }
 
-    public static void Frames(int count)
+    static void Frames(int count)
     {
         for (int i = 0; i < count; i++) Engine.Step();
     }
 
     /// <summary>Presses on the object, moves by the pixels, holds for the seconds and releases.</summary>
-    public static void Drag(string name, float dx, float dy, float seconds)
+    static void Drag(string name, float dx, float dy, float seconds)
     {
         GameObject target = GameObject.Find(name);
         if (target == null)
