@@ -53,7 +53,10 @@ public class Game
         for (int i = 0; i < count; i++) Engine.Step();
     }
 
-    /// <summary>Presses on the object, moves by the pixels, holds for the seconds and releases.</summary>
+    /// <summary>
+    /// Presses on the object, slides by the pixels as a finger does (at most 30 a frame), holds there
+    /// for the rest of the seconds, releases and runs a frame with no finger down.
+    /// </summary>
     static void Drag(string name, float dx, float dy, float seconds)
     {
         GameObject target = GameObject.Find(name);
@@ -64,10 +67,11 @@ public class Game
         }
         Vector3 at = ScreenPoint(target), to = at + new Vector3(dx, dy, 0);
         Press(at, TouchPhase.Began, true);
-        int frames = seconds > 0 || dx != 0 || dy != 0 ? Math.Max(1, (int)Math.Round(seconds * 30)) : 0;
-        for (int i = 0; i < frames; i++) Press(to, i == 0 ? TouchPhase.Moved : TouchPhase.Stationary, true);
+        int slide = (int)Math.Ceiling((to - at).magnitude / 30), frames = Math.Max(slide, (int)Math.Round(seconds * 30));
+        for (int i = 1; i <= frames; i++) Press(i < slide ? at + (to - at) * i / slide : to, i <= slide ? TouchPhase.Moved : TouchPhase.Stationary, true);
         Press(to, TouchPhase.Ended, false);
         Input.SetTouches();
+        Engine.Step();
     }
 
     /// <summary>One frame of the finger or the mouse: a touch on Android and iPhone, the mouse elsewhere.</summary>

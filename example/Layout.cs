@@ -157,7 +157,9 @@ static class Layout
             thing.AddComponent<Rigidbody>().isKinematic = true;
             thing.AddComponent<CollisionWithObjects>().Score = label;
         }
-        Make("Birds", 0, 30, 300).AddComponent<SwarmCenter>().speed = 20f;
+        GameObject birds = Make("Birds", 0, 30, 300);
+        birds.AddComponent<SwarmCenter>().speed = 20f;
+        foreach (float x in new[] { -8f, 8f }) Make("Bird", x, 0, 0, birds);
         if (challenge) Challenge(buttons, player, arrow, attack, pauseMenu);
     }
 

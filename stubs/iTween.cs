@@ -1,8 +1,10 @@
 // Replacement for the iTween tweening plug-in: Hash, ScaleTo, RotateBy and FadeTo. Each tween is a
 // component on the tweened object and advances with the frame loop; a new tween of a kind replaces
-// the object's running one of that kind.
+// the object's running one of that kind, unless it has the same arguments: then it is dropped and
+// the running one goes on.
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -12,6 +14,7 @@ public class iTween : MonoBehaviour
     public enum EaseType { linear, easeOutElastic }
 
     string kind;
+    Hashtable args;
     Vector3 from, to;
     float time = 1f, elapsed;
     bool loop;
@@ -29,12 +32,17 @@ public class iTween : MonoBehaviour
         return args.ContainsKey(key) ? Convert.ToSingle(args[key]) : otherwise;
     }
 
+    /// <summary>The new tween, or null when the running one of that kind has the same arguments.</summary>
     static iTween Begin(GameObject target, string kind, Hashtable args)
     {
-        foreach (iTween old in target.GetComponents<iTween>())
-            if (old.kind == kind) Destroy(old);
+        foreach (iTween old in target.GetComponents<iTween>().Where(t => t.kind == kind))
+        {
+            if (old.args.Count == args.Count && args.Keys.Cast<object>().All(k => Equals(old.args[k], args[k]))) return null;
+            Destroy(old);
+        }
         iTween tween = target.AddComponent<iTween>();
         tween.kind = kind;
+        tween.args = args;
         tween.time = Number(args, "time", 1f);
         tween.loop = Equals(args["looptype"], LoopType.loop);
         tween.ease = args["easetype"] is EaseType e ? e : EaseType.linear;
@@ -45,6 +53,7 @@ public class iTween : MonoBehaviour
     public static void ScaleTo(GameObject target, Hashtable args)
     {
         iTween tween = Begin(target, "scale", args);
+        if (tween == null) return;
         Vector3 s = target.transform.localScale;
         tween.from = s;
         tween.to = args["scale"] is Vector3 v ? v : new Vector3(Number(args, "x", s.x), Number(args, "y", s.y), s.z);
@@ -54,6 +63,7 @@ public class iTween : MonoBehaviour
     public static void RotateBy(GameObject target, Hashtable args)
     {
         iTween tween = Begin(target, "rotate", args);
+        if (tween == null) return;
         tween.to = new Vector3(Number(args, "x", 0), Number(args, "y", 0), Number(args, "z", 0)) * 360f;
         if (args.ContainsKey("speed")) tween.time = tween.to.magnitude / Number(args, "speed", 1f);
     }
@@ -62,6 +72,7 @@ public class iTween : MonoBehaviour
     public static void FadeTo(GameObject target, Hashtable args)
     {
         iTween tween = Begin(target, "fade", args);
+        if (tween == null) return;
         tween.from.x = target.GetComponent<SpriteRenderer>().color.a;
         tween.to.x = Number(args, "amount", 0);
     }

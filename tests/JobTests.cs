@@ -220,7 +220,7 @@ public class JobTests
         Assert.InRange(Player.transform.position.z - camera.position.z, 9.9f, 10.1f);
         Assert.Equal(0f, camera.eulerAngles.y, 1);
         run.Do("drag ScoreLabel 200 0 0.5", "wait 2");
-        Assert.InRange(camera.eulerAngles.y, 99f, 101f);
+        Assert.InRange(camera.eulerAngles.y, 97f, 99f);
     }
 
     [Fact]

@@ -200,9 +200,9 @@ public class RuleTests
 
     [Theory]
     [InlineData(20, 5.17f)]
-    [InlineData(32, 15.17f)]
-    [InlineData(100, 30.17f)]
-    [InlineData(-100, -8.5f)]
+    [InlineData(32, 14.83f)]
+    [InlineData(100, 29.33f)]
+    [InlineData(-100, -8f)]
     public void JoystickSpeedGrowsWithThePushAndPullingBackReverses(int dy, float distance)
     {
         Run.Level(1).Do("drag Joystick 0 " + dy + " 1");

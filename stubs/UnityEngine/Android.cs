@@ -6,17 +6,13 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         protected readonly string className;
 
         public AndroidJavaObject(string className)
         {
             this.className = className;
-        }
-
-        public void Dispose()
-        {
         }
 
         public override string ToString() { return className; }

@@ -13,7 +13,7 @@ namespace UnityEngine
 
     public enum KeyCode { Escape }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public struct Touch
     {
@@ -44,11 +44,12 @@ namespace UnityEngine
             held = pressed;
         }
 
-        /// <summary>Touches for the next frame; the mouse position follows the first (host).</summary>
+        /// <summary>Touches for the next frame; the mouse follows the first, button 0 held until it ends (host).</summary>
         public static void SetTouches(params Touch[] now)
         {
             touches = now;
             if (now.Length > 0) mousePosition = now[0].position;
+            held = now.Length > 0 && now[0].phase != TouchPhase.Ended;
         }
 
         /// <summary>A key down for the next frame (host).</summary>
