@@ -102,6 +102,7 @@ static class Layout
         stick.AddComponent<GUITexture>().pixelInset = new Rect(-60, -60, 120, 120);
         stick.AddComponent<MultiresolutionObject>();
         GameObject pause = Button("Pause", 900, 590, buttons);
+        GameObject jump = Button("Jump", 860, 120, buttons);
         GameObject attack = Button("Attack", 860, 260, Make("AttackPart", 0, 0, 0, buttons, "AttackPart"));
         attack.SetActive(false);
         TextMesh label = Text("ScoreLabel", 480, 520);
@@ -127,6 +128,7 @@ static class Layout
         listeners.Dinos = Enumerable.Range(1, 4).Select(i => Make("Dino" + i, 0, 0, 0, player)).ToArray();
         listeners.Controls = stick;
         listeners.Pause = pause;
+        listeners.Jump = jump;
         listeners.PauseObj = pauseMenu;
         listeners.Buttons = buttons;
 

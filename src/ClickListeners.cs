@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Wires the pause button, starts the jump animation and, on Awake, shows only the character picked
-/// by StaticVariables.DinoId.
+/// Wires the pause and jump buttons, starts the jump animation and, on Awake, shows only the
+/// character picked by StaticVariables.DinoId.
 /// </summary>
 public class ClickListeners : MonoBehaviour
 {
@@ -13,6 +13,8 @@ public class ClickListeners : MonoBehaviour
     public GameObject Controls;
     //Pause Option Option
     public GameObject Pause;
+    //Jump Option
+    public GameObject Jump;
     //Pause Obj For Off and on
     public GameObject PauseObj;
 
@@ -35,6 +37,7 @@ public class ClickListeners : MonoBehaviour
         // The click sound plays on press; the game pauses only on release.
         Pause.GetComponent<DialogButton>().TouchDown_Click_Event += PauseClickListener;
         Pause.GetComponent<DialogButton>().TouchUp_Click_Event += PauseUpClickListener;
+        Jump.GetComponent<DialogButton>().TouchDown_Click_Event += JumButtonClickListener;
 
         // Looked up by object name, so the scene needs an object called "Main Camera" carrying an
         // AudioScript.

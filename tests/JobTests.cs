@@ -187,13 +187,19 @@ public class JobTests
     [Fact]
     public void ChosenDinosaurPlaysAndJumpsWhileMoving()
     {
-        Run run = new Run("wait 1.5", "tap Play", "tap Forward", "tap Select", "tap Challenge", "tap Level1", "tap OK");
+        Run run = new Run("wait 1.5", "platform Android", "tap Play", "tap Forward", "tap Select", "tap Challenge", "tap Level1", "tap OK");
         Assert.Equal(new[] { false, true, false, false }, Player.GetComponent<ClickListeners>().Dinos.Select(d => d.activeSelf));
         Animation animation = Player.GetComponent<Animation>();
-        run.Drive(() => StaticVariables.isHorseMoving && run.Do("send ClickListeners JumButtonClickListener") == run);
+        run.Do("tap Jump");
+        Assert.NotEqual("Jump", animation.playing);
+        Touch stick = new Touch { position = Game.ScreenPoint(Find("Joystick")) }, jump = new Touch { position = Game.ScreenPoint(Find("Jump")), fingerId = 1 };
+        run.Fingers(stick);
+        stick.phase = TouchPhase.Stationary;
+        run.Fingers(stick, jump);
         Assert.Equal("Jump", animation.playing);
         Assert.True(StaticVariables.isHorseAnimatingJumporRearUp);
-        run.Do("wait 0.9");
+        stick.phase = jump.phase = TouchPhase.Ended;
+        run.Fingers(stick, jump).Fingers().Do("wait 0.9");
         Assert.Equal("Idle", animation.playing);
         Assert.False(StaticVariables.isHorseAnimatingJumporRearUp);
     }

@@ -57,6 +57,14 @@ public class Run
         return this;
     }
 
+    /// <summary>One frame with these fingers on the screen.</summary>
+    public Run Fingers(params Touch[] touches)
+    {
+        Input.SetTouches(touches);
+        Engine.Step();
+        return this;
+    }
+
     public static GameObject Find(string name)
     {
         return GameObject.Find(name);
