@@ -66,21 +66,24 @@ public class Game
             return;
         }
         Vector3 at = ScreenPoint(target), to = at + new Vector3(dx, dy, 0);
-        Press(at, TouchPhase.Began, true);
+        Press(at, TouchPhase.Began);
         int slide = (int)Math.Ceiling((to - at).magnitude / 30), frames = Math.Max(slide, (int)Math.Round(seconds * 30));
-        for (int i = 1; i <= frames; i++) Press(i < slide ? at + (to - at) * i / slide : to, i <= slide ? TouchPhase.Moved : TouchPhase.Stationary, true);
-        Press(to, TouchPhase.Ended, false);
+        for (int i = 1; i <= frames; i++) Press(i < slide ? at + (to - at) * i / slide : to, i <= slide ? TouchPhase.Moved : TouchPhase.Stationary);
+        Press(to, TouchPhase.Ended);
         Input.SetTouches();
         Engine.Step();
     }
 
-    /// <summary>One frame of the finger or the mouse: a touch on Android and iPhone, the mouse elsewhere.</summary>
-    public static void Press(Vector3 at, TouchPhase phase, bool held)
+    /// <summary>
+    /// One frame of the finger or the mouse (a touch on Android and iPhone, the mouse elsewhere), held
+    /// until the phase ends it.
+    /// </summary>
+    public static void Press(Vector3 at, TouchPhase phase)
     {
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
             Input.SetTouches(new Touch { position = at, phase = phase });
         else
-            Input.SetMouse(at, held);
+            Input.SetMouse(at, phase != TouchPhase.Ended);
         Engine.Step();
     }
 

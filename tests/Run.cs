@@ -50,9 +50,9 @@ public class Run
     public Run Drive(Func<bool> until, float dy = 100, float seconds = 60)
     {
         Vector3 at = Game.ScreenPoint(GameObject.Find("Joystick")), to = at + new Vector3(0, dy, 0);
-        Game.Press(at, TouchPhase.Began, true);
-        for (int i = 0; i < seconds * 30 && !until(); i++) Game.Press(to, i == 0 ? TouchPhase.Moved : TouchPhase.Stationary, true);
-        Game.Press(to, TouchPhase.Ended, false);
+        Game.Press(at, TouchPhase.Began);
+        for (int i = 0; i < seconds * 30 && !until(); i++) Game.Press(to, i == 0 ? TouchPhase.Moved : TouchPhase.Stationary);
+        Game.Press(to, TouchPhase.Ended);
         Input.SetTouches();
         return this;
     }
