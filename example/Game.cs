@@ -91,9 +91,12 @@ public class Game
     public static Vector3 ScreenPoint(GameObject target)
     {
         GUITexture gui = target.GetComponent<GUITexture>();
-        Vector3 p = target.transform.position;
         if (gui != null)
-            return new Vector3(p.x * Screen.width + gui.pixelInset.x + gui.pixelInset.width / 2, p.y * Screen.height + gui.pixelInset.y + gui.pixelInset.height / 2, 0);
+        {
+            Rect rect = gui.screenRect;
+            return new Vector3(rect.x + rect.width / 2, rect.y + rect.height / 2, 0);
+        }
+        Vector3 p = target.transform.position;
         Vector3 hud = GameObject.FindWithTag("HUDCamera").transform.position;
         return new Vector3(p.x - hud.x, p.y - hud.y, 0);
     }

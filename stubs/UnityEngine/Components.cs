@@ -206,11 +206,17 @@ namespace UnityEngine
         /// <summary>Pixel rect around the object's 0-1 screen position (host).</summary>
         public Rect pixelInset;
 
-        public bool HitTest(Vector3 screenPosition)
+        /// <summary>Where the texture lies on screen, in pixels (host).</summary>
+        public Rect screenRect
         {
-            Vector3 p = transform.position;
-            return new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height).Contains(screenPosition);
+            get
+            {
+                Vector3 p = transform.position;
+                return new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
+            }
         }
+
+        public bool HitTest(Vector3 screenPosition) { return screenRect.Contains(screenPosition); }
     }
 
     public class TextMesh : Component
