@@ -14,6 +14,7 @@ public class DialogButton : MonoBehaviour
 	public Sprite texture2;			// button's hover state
 	
 	bool isTouchDown;				// used for checking the state of the button
+	int touchFinger;				// the finger that pressed the button on a touch screen
 	
 	public bool hasTexture;			// if the button doesn't have texture just enable this bool
 	
@@ -186,6 +187,7 @@ if (Application.platform == RuntimePlatform.Android)
 		        		// setting the current selected object to this object
 		        		selected = this.transform;
 		        		isTouchDown = true;
+		        		touchFinger = touch.fingerId;
 		        		
 		        		if(!disabled)
 		        		{
@@ -209,9 +211,8 @@ if (Application.platform == RuntimePlatform.Android)
 			}
 			else if(touch.phase == TouchPhase.Ended)
 			{
-				// isTouchDown is one flag for all fingers, so any touch that ends releases the
-				// button, not only the finger that pressed it.
-				if(isTouchDown)
+				// Only the finger that pressed the button releases it.
+				if(isTouchDown && touch.fingerId == touchFinger)
         		{
         			isTouchDown = false;
         			

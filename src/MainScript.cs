@@ -32,6 +32,7 @@ public class MainScript : MonoBehaviour
     public TextMesh ObjText;
     public TextMesh ObjText2;
     bool oneLevelFailed;
+    bool levelWon;
     // Use this for initialization
     void Start()
     {
@@ -287,7 +288,12 @@ public class MainScript : MonoBehaviour
         {
             StaticVariables.GameExit = false;
             Player.GetComponent<Animation>().Play("idle");
-            Invoke("ObjFailNow", 1);
+            // Queued once, and not once the goal is reached.
+            if (!oneLevelFailed && !levelWon)
+            {
+                oneLevelFailed = true;
+                Invoke("ObjFailNow", 1);
+            }
         }
 
     }
@@ -303,7 +309,11 @@ public class MainScript : MonoBehaviour
                 PlayerPrefs.SetInt("UnlockedLevels", currentLevel);
             }
         }
-        Invoke("ObjSuccessNow",2f);
+        if (!levelWon)
+        {
+            levelWon = true;
+            Invoke("ObjSuccessNow",2f);
+        }
     }
     void ObjSuccessNow()
     {

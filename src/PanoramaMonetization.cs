@@ -95,8 +95,12 @@ public class PanoramaMonetization : MonoBehaviour
 
 	private void RequestInterstitial()
 	{
-		// A new ad is built on each request because an interstitial shows once. The closed handler
-		// calls this to preload the next one.
+		// A new ad is built on each request because an interstitial shows once, and the one before it
+		// is destroyed. The closed handler calls this to preload the next one.
+		if (_interstitial != null)
+		{
+			_interstitial.Destroy();
+		}
 		_interstitial = new InterstitialAd(_interstitialKey);
 
 		_interstitial.OnAdLoaded += HandleInterstitialLoaded;

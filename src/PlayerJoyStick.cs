@@ -83,9 +83,9 @@ public class PlayerJoyStick : MonoBehaviour
                             if (GetComponent<GUITexture>().HitTest(Input.GetTouch(x).position))
                             {
                                 isJoyStickTouched = true;
-                                // Stores the index of this touch in the current frame's list, not
-                                // a finger id.
-                                touchToWatch = x;
+                                // Stores the finger id, since a touch's index shifts when an earlier
+                                // finger lifts.
+                                touchToWatch = Input.GetTouch(x).fingerId;
                                 break;
                             }
                         }
@@ -123,8 +123,16 @@ public class PlayerJoyStick : MonoBehaviour
     // moving the joystick
     Vector3 moveJoyStick()
     {
-        float xx = Input.GetTouch(touchToWatch).position.x / Screen.width;
-        float yy = Input.GetTouch(touchToWatch).position.y / Screen.height;
+        Touch touch = Input.GetTouch(0);
+        for (int t = 0; t < Input.touchCount; t++)
+        {
+            if (Input.GetTouch(t).fingerId == touchToWatch)
+            {
+                touch = Input.GetTouch(t);
+            }
+        }
+        float xx = touch.position.x / Screen.width;
+        float yy = touch.position.y / Screen.height;
 
         Vector3 joy = new Vector3(xx, yy, 0);
         // Limits the knob to maxJoyDelta from rest. From rest (0.1, 0.1), a touch at (0.2, 0.1) is

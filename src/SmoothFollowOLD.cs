@@ -165,7 +165,8 @@ public class SmoothFollowOLD : MonoBehaviour
     /// </summary>
     private void LateUpdate()
     {
-        _target = GameObject.FindWithTag("Pivot").transform;
+        GameObject pivot = GameObject.FindWithTag("Pivot");
+        _target = pivot ? pivot.transform : null;
 
         if (!_target)
             return;

@@ -69,6 +69,9 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string adUnitId) : base("interstitial") { }
 
         public void LoadAd(AdRequest request) { Load(); }
+
+        /// <summary>Releases the ad; there is no native ad behind it here.</summary>
+        public void Destroy() { }
     }
 
     public class RewardBasedVideoAd : Ad

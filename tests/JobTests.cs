@@ -202,6 +202,8 @@ public class JobTests
         run.Fingers(stick, jump).Fingers().Do("wait 0.9");
         Assert.Equal("Idle", animation.playing);
         Assert.False(StaticVariables.isHorseAnimatingJumporRearUp);
+        run.Do("tap Jump");
+        Assert.NotEqual("Jump", animation.playing);
     }
 
     [Fact]
@@ -216,6 +218,19 @@ public class JobTests
         Assert.Equal(0, StaticVariables.mScore);
         Assert.False(tree.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal("Tree", tree.tag);
+        // Another finger lands first and lifts while the joystick's stays down.
+        Touch other = new Touch { position = Game.ScreenPoint(Find("ScoreLabel")) }, stick = new Touch { position = Game.ScreenPoint(Find("Joystick")), fingerId = 1 };
+        run.Fingers(other);
+        other.phase = TouchPhase.Stationary;
+        run.Fingers(other, stick);
+        stick.position.y += 100;
+        stick.phase = TouchPhase.Moved;
+        run.Fingers(other, stick);
+        other.phase = TouchPhase.Ended;
+        stick.phase = TouchPhase.Stationary;
+        run.Fingers(other, stick).Fingers(stick).Do("wait 1");
+        Assert.DoesNotContain("exception", run.Printed());
+        Assert.InRange(Player.transform.position.z, 55f, 80f);
     }
 
     [Fact]
