@@ -10,6 +10,9 @@ public class Game
 {
     public static readonly string[] Scenes = { "LoadingScene", "MainMenuScene", "DinoSelection", "ModeSelection", "LevelSelection", "Levels", "FreeModeScene" };
 
+    /// <summary>The finger that `hold` keeps down; a tap meanwhile is a second finger.</summary>
+    static Touch[] held = new Touch[0];
+
     public Game()
     {
         Engine.frameStep = 1f / 30f;
@@ -31,6 +34,12 @@ public class Game
         {
             case "tap": Drag(w[1], 0, 0, 0); break;
             case "drag": Drag(w[1], Number(w[2]), Number(w[3]), Number(w[4])); break;
+            case "hold": Drag(w[1], Number(w[2]), Number(w[3]), 0, false); break;
+            case "lift":
+                Touch finger = held.FirstOrDefault();
+                held = new Touch[0];
+                Release(finger.position);
+                break;
             case "key":
                 Input.PressKey(w[1]);
                 Frames(2);
@@ -55,9 +64,10 @@ public class Game
 
     /// <summary>
     /// Presses on the object, slides by the pixels as a finger does (at most 30 a frame), holds there
-    /// for the rest of the seconds, releases and runs a frame with no finger down.
+    /// for the rest of the seconds, releases and runs a frame with no finger down, or else keeps the
+    /// finger down.
     /// </summary>
-    static void Drag(string name, float dx, float dy, float seconds)
+    static void Drag(string name, float dx, float dy, float seconds, bool release = true)
     {
         GameObject target = GameObject.Find(name);
         if (target == null)
@@ -69,8 +79,15 @@ public class Game
         Press(at, TouchPhase.Began);
         int slide = (int)Math.Ceiling((to - at).magnitude / 30), frames = Math.Max(slide, (int)Math.Round(seconds * 30));
         for (int i = 1; i <= frames; i++) Press(i < slide ? at + (to - at) * i / slide : to, i <= slide ? TouchPhase.Moved : TouchPhase.Stationary);
-        Press(to, TouchPhase.Ended);
-        Input.SetTouches();
+        if (release) Release(to);
+        else Input.SetTouches(held = new[] { new Touch { position = to, phase = TouchPhase.Stationary } });
+    }
+
+    /// <summary>Lifts the finger or the mouse, then runs a frame with only the held finger down.</summary>
+    static void Release(Vector3 at)
+    {
+        Press(at, TouchPhase.Ended);
+        Input.SetTouches(held);
         Engine.Step();
     }
 
@@ -81,7 +98,7 @@ public class Game
     public static void Press(Vector3 at, TouchPhase phase)
     {
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
-            Input.SetTouches(new Touch { position = at, phase = phase });
+            Input.SetTouches(held.Append(new Touch { position = at, phase = phase, fingerId = held.Length }).ToArray());
         else
             Input.SetMouse(at, phase != TouchPhase.Ended);
         Engine.Step();
