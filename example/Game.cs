@@ -64,8 +64,8 @@ public class Game
 
     /// <summary>
     /// Presses on the object, slides by the pixels as a finger does (at most 30 a frame), holds there
-    /// for the rest of the seconds, releases and runs a frame with no finger down, or else keeps the
-    /// finger down.
+    /// for the rest of the seconds, releases and runs a frame with only the held finger down, or else
+    /// keeps this finger down as the held one.
     /// </summary>
     static void Drag(string name, float dx, float dy, float seconds, bool release = true)
     {
