@@ -12,39 +12,39 @@ public class DinoSelection : MonoBehaviour {
 	void Start(){
 		Time.timeScale = 1;
 		PanoramaMonetization.Instance.ShowInterstitial();
-		Select.GetComponent<DialogButton>().TouchDown_Click_Event += SelectUsClickListener;
-		Select.GetComponent<DialogButton>().TouchUp_Click_Event += SelectClickListener;
+		Select.GetComponent<DialogButton>().TouchDown_Click_Event += SelectClickListener;
+		Select.GetComponent<DialogButton>().TouchUp_Click_Event += SelectUpClickListener;
 		
-		Back.GetComponent<DialogButton>().TouchDown_Click_Event += BackUsClickListener;
-		Back.GetComponent<DialogButton>().TouchUp_Click_Event += BackClickListener;
+		Back.GetComponent<DialogButton>().TouchDown_Click_Event += BackClickListener;
+		Back.GetComponent<DialogButton>().TouchUp_Click_Event += BackUpClickListener;
 		
-		Forward.GetComponent<DialogButton>().TouchDown_Click_Event += ForwardUsClickListener;
-		Forward.GetComponent<DialogButton>().TouchUp_Click_Event += ForwardClickListener;
+		Forward.GetComponent<DialogButton>().TouchDown_Click_Event += ForwardClickListener;
+		Forward.GetComponent<DialogButton>().TouchUp_Click_Event += ForwardUpClickListener;
 		
 		Backward.GetComponent<DialogButton>().TouchDown_Click_Event += BackwardClickListener;
-		Backward.GetComponent<DialogButton>().TouchUp_Click_Event += BackwardUsUpClickListener;
+		Backward.GetComponent<DialogButton>().TouchUp_Click_Event += BackwardUpClickListener;
 		
 		mAudioScript = GameObject.Find("Main Camera").GetComponent<AudioScript>();
 		mAudioScript.playMusic(-1);
 	}
-	void BackUsClickListener(GameObject sender){		
+	void BackClickListener(GameObject sender){		
 		mAudioScript.playButtonClickSound();
 	}
-	void BackClickListener(GameObject sender){	
+	void BackUpClickListener(GameObject sender){	
 		
 		Application.LoadLevel("MainMenuScene");
 	}
-	void SelectUsClickListener(GameObject sender){
+	void SelectClickListener(GameObject sender){
 		mAudioScript.playButtonClickSound();
 	}
-	void SelectClickListener(GameObject sender){
+	void SelectUpClickListener(GameObject sender){
 		
 		Application.LoadLevel("ModeSelection");
 	}
-	void ForwardUsClickListener(GameObject sender){
+	void ForwardClickListener(GameObject sender){
 		mAudioScript.playButtonClickSound();
 	}
-	void ForwardClickListener(GameObject sender){
+	void ForwardUpClickListener(GameObject sender){
 		
 		StaticVariables.DinoId++;
 		
@@ -52,7 +52,7 @@ public class DinoSelection : MonoBehaviour {
 	void BackwardClickListener(GameObject sender){
 		mAudioScript.playButtonClickSound();
 	}
-	void BackwardUsUpClickListener(GameObject sender){
+	void BackwardUpClickListener(GameObject sender){
 		
 		StaticVariables.DinoId--;
 		

@@ -20,8 +20,8 @@ public class MainMenuClickListeners : MonoBehaviour
         RateUs.GetComponent<DialogButton>().TouchDown_Click_Event += RateUsClickListener;
         RateUs.GetComponent<DialogButton>().TouchUp_Click_Event += RateUsUpClickListener;
 
-        MoreApps.GetComponent<DialogButton>().TouchDown_Click_Event += MoreClickListener;
-        MoreApps.GetComponent<DialogButton>().TouchUp_Click_Event += MoreUsUpClickListener;
+        MoreApps.GetComponent<DialogButton>().TouchDown_Click_Event += MoreAppsClickListener;
+        MoreApps.GetComponent<DialogButton>().TouchUp_Click_Event += MoreAppsUpClickListener;
 
         mAudioScript = GameObject.Find("Main Camera").GetComponent<AudioScript>();
 
@@ -39,12 +39,12 @@ public class MainMenuClickListeners : MonoBehaviour
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.wild.dinosaur.simulator");
     }
 
-    void MoreClickListener(GameObject sender)
+    void MoreAppsClickListener(GameObject sender)
     {
        mAudioScript.playButtonClickSound();
     }
 
-    void MoreUsUpClickListener(GameObject sender)
+    void MoreAppsUpClickListener(GameObject sender)
     {
         Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
     }
