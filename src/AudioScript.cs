@@ -57,62 +57,62 @@ public class AudioScript : MonoBehaviour {
 	/// metal fence, 9 crash, 11 element, 12 attack. Most skip if their source is already playing,
 	/// while eating restarts. Code 10 plays nothing.
 	/// </summary>
-	public void playMusic(int animation){
+	public void playMusic(int sound){
 		if (StaticVariables.soundsEnabled) {
-			if (animation == 0 && !MetalSource.isPlaying) {
+			if (sound == 0 && !MetalSource.isPlaying) {
 				MetalSource.Play ();
                 return;
             }
-			if (animation == 1 && !TreeHitSource.isPlaying){
+			if (sound == 1 && !TreeHitSource.isPlaying){
 				TreeHitSource.Play ();
                 return;
             }
-			if (animation == 3 && !CarHitSource.isPlaying){
+			if (sound == 3 && !CarHitSource.isPlaying){
 				CarHitSource.Play ();
                 return;
             }
-			if (animation == 4 && !ContainerSource.isPlaying){
+			if (sound == 4 && !ContainerSource.isPlaying){
 				ContainerSource.Play ();
                 return;
             }
-			if (animation == 2){
+			if (sound == 2){
 				eatingSource.Play ();
                 return;
             }
-			if (animation == -1){
+			if (sound == -1){
 				bgMusicAudioSource.Play ();
                 return;
             }
-			if (animation == 5) {
+			if (sound == 5) {
 				// Gait sounds are suppressed while a jump, rear-up or stand animation runs.
 				if(!trotClipSource.isPlaying && !StaticVariables.isHorseAnimatingJumporRearUp && !StaticVariables.isStandAnimRunning)
 					trotClipSource.Play ();
                 return;
             }
-			if (animation == 6) {
+			if (sound == 6) {
 				if(!walkSource.isPlaying && !StaticVariables.isHorseAnimatingJumporRearUp&& !StaticVariables.isStandAnimRunning)
 					walkSource.Play ();
                 return;
             }
-			if (animation == 7) {
+			if (sound == 7) {
 				if(!runSource.isPlaying && !StaticVariables.isHorseAnimatingJumporRearUp&& !StaticVariables.isStandAnimRunning)
 					runSource.Play ();
                 return;
             }
-			if (animation == 8 && !MetalFenceSource.isPlaying){
+			if (sound == 8 && !MetalFenceSource.isPlaying){
 				MetalFenceSource.Play ();
                 return;
             }
-			if (animation == 9 && !crashSource.isPlaying){
+			if (sound == 9 && !crashSource.isPlaying){
 				crashSource.Play ();
                 return;
             }
-            if (animation == 11 && !ElementGetSource.isPlaying)
+            if (sound == 11 && !ElementGetSource.isPlaying)
             {
                 ElementGetSource.Play();
                 return;
             }
-            if (animation == 12 && !AttackSource.isPlaying)
+            if (sound == 12 && !AttackSource.isPlaying)
             {
                 AttackSource.Play();
                 return;
@@ -120,7 +120,7 @@ public class AudioScript : MonoBehaviour {
         } else {
 			// -2 stops the music only while sounds are disabled. With sounds on, it matches no
 			// branch.
-			if (animation == -2)
+			if (sound == -2)
 				bgMusicAudioSource.Stop ();
 		}
 	}

@@ -8,7 +8,7 @@ public class MainScript : MonoBehaviour
     bool oneTimeAd=true;
     int Points;
 	bool onePos = true;
-    public Dictionary<int, bool> EnemyTexturePositionDictionary = new Dictionary<int, bool>();
+    public Dictionary<int, bool> CagePositionDictionary = new Dictionary<int, bool>();
     int PositionIndex;
 
     public Transform[] CagePosition;
@@ -164,17 +164,17 @@ public class MainScript : MonoBehaviour
     {
         for (int p = 0; p < CagePosition.Length; p++)
         {
-            EnemyTexturePositionDictionary.Add(p, true); // Add cage positions to dictionary
+            CagePositionDictionary.Add(p, true); // Add cage positions to dictionary
         }
         for (int p = 0; p < Points; p++)
         {
             PositionIndex = UnityEngine.Random.Range(0, CagePosition.Length);
 
-            while (EnemyTexturePositionDictionary[PositionIndex] == false)
+            while (CagePositionDictionary[PositionIndex] == false)
             {
-                PositionIndex = UnityEngine.Random.Range(0, EnemyTexturePositionDictionary.Count);
+                PositionIndex = UnityEngine.Random.Range(0, CagePositionDictionary.Count);
             }
-            EnemyTexturePositionDictionary[PositionIndex] = false; // Mark position as used
+            CagePositionDictionary[PositionIndex] = false; // Mark position as used
             Instantiate(Cage, CagePosition[PositionIndex].position, CagePosition[PositionIndex].rotation);
         }
     }
@@ -260,8 +260,8 @@ public class MainScript : MonoBehaviour
                 if (onePos)
                 {
                     onePos = false;
-                    int notasubs = UnityEngine.Random.Range(0, CagePosition.Length);
-                    Instantiate(Cage, CagePosition[notasubs].position, CagePosition[notasubs].rotation);
+                    int cageIndex = UnityEngine.Random.Range(0, CagePosition.Length);
+                    Instantiate(Cage, CagePosition[cageIndex].position, CagePosition[cageIndex].rotation);
                 }
                 if (!Player.GetComponent<Animation>().IsPlaying("bite") && (Points > StaticVariables.DinoCounter))
                 {

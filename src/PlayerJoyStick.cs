@@ -196,11 +196,11 @@ public class PlayerJoyStick : MonoBehaviour
     }
 
     string[] AnimationClipsWalk;
-    public void runWalkAnim(int animIndexX )
+    public void runWalkAnim(int walkIndex )
     {
         if (StaticVariables.isHorseAnimatingJumporRearUp == false)
         {
-            player.GetComponent<Animation>().Play(AnimationClipsWalk[animIndexX]);
+            player.GetComponent<Animation>().Play(AnimationClipsWalk[walkIndex]);
         }
     }
 

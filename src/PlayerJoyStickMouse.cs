@@ -216,11 +216,11 @@ public class PlayerJoyStickMouse : MonoBehaviour
 
     CharacterController controller;
     string[] AnimationClipsWalk;
-    public void runWalkAnim(int animIndexX)
+    public void runWalkAnim(int walkIndex)
     {
         if (StaticVariables.isHorseAnimatingJumporRearUp == false)
         {
-            player.GetComponent<Animation>().Play(AnimationClipsWalk[animIndexX]);
+            player.GetComponent<Animation>().Play(AnimationClipsWalk[walkIndex]);
         }
     }
 
