@@ -84,7 +84,7 @@ public class DialogButton : MonoBehaviour
 		py = transform.localScale.y;
 		
 		// storing the reference of the object's renderer in the "render" variable
-        render = gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>() as SpriteRenderer;
+        render = gameObject.GetComponent<SpriteRenderer>();
     }
 
     

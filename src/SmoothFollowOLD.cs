@@ -149,14 +149,12 @@ public class SmoothFollowOLD : MonoBehaviour
 
     private float getX(float valX)
     {
-        var val = valX / 800 * 100 / 100 * Screen.width;
-        return val;
+        return valX / 800 * 100 / 100 * Screen.width;
     }
 
     private float getY(float valY)
     {
-        var val = valY / 480 * 100 / 100 * Screen.height;
-        return val;
+        return valY / 480 * 100 / 100 * Screen.height;
     }
 
     /// <summary>
@@ -183,9 +181,7 @@ public class SmoothFollowOLD : MonoBehaviour
         // Places the camera Distance units behind the target along the smoothed yaw. Its height is
         // then replaced with the smoothed height before aiming at the target.
         transform.position -= _currentRotation * Vector3.forward * Distance;
-        var position = transform.position;
-        position = new Vector3(position.x, _currentHeight, position.z);
-        transform.position = position;
+        transform.position = new Vector3(transform.position.x, _currentHeight, transform.position.z);
         transform.LookAt(_target);
     }
 

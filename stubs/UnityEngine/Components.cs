@@ -228,11 +228,7 @@ namespace UnityEngine
     {
     }
 
-    public class Renderer : Component
-    {
-    }
-
-    public class SpriteRenderer : Renderer
+    public class SpriteRenderer : Component
     {
         public Sprite sprite;
         public Color color = new Color(1, 1, 1, 1);
