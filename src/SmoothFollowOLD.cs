@@ -181,7 +181,9 @@ public class SmoothFollowOLD : MonoBehaviour
         // Places the camera Distance units behind the target along the smoothed yaw. Its height is
         // then replaced with the smoothed height before aiming at the target.
         transform.position -= _currentRotation * Vector3.forward * Distance;
-        transform.position = new Vector3(transform.position.x, _currentHeight, transform.position.z);
+        var position = transform.position;
+        position = new Vector3(position.x, _currentHeight, position.z);
+        transform.position = position;
         transform.LookAt(_target);
     }
 
